@@ -276,8 +276,7 @@ namespace Evritra
         public void PlayVideo(string chkName, uint mode)
         {
             // mode is one-based; ModeIndex is unsigned, so a mode of 0 wraps to uint.MaxValue and
-            // indexing with it throws. funcPlayVedio passes 0, so it works only with names that
-            // reach the default branch, which does not use the index.
+            // indexing with it throws. funcPlayVedio passes 1, the first clip of each list.
             uint ModeIndex = mode - 1;
             this.panel1.BackgroundImage = null; ;
             switch (chkName)
@@ -524,7 +523,7 @@ namespace Evritra
 
         public void funcPlayVedio(string name)
         {
-            PlayVideo(name, 0);
+            PlayVideo(name, 1);
         }
         #endregion
 
