@@ -83,7 +83,7 @@ namespace Evritra
         bool Is_Tap_1F_FileOpened = false;
         bool Is_Zoom_FileOpened = false;
         bool Is_Rotation_FileOpened = false;
-        bool Is_Button_FileOpened = false;
+        bool[] Is_Button_FileOpened = new bool[2];
         bool Is_Inertial_FileOpened = false;
         bool Is_Press_3F_FileOpened = false;
         bool Is_Swipe_3F_FileOpened = false;
@@ -308,16 +308,16 @@ namespace Evritra
                     break;
                 case "BUTTON":
 
-                    // Which button clip is copied depends on the bButton setting, but both share
-                    // one opened flag, so only the clip chosen first is opened by this branch.
+                    // Which button clip is copied depends on the bButton setting; each clip has
+                    // its own opened flag (0 smart pad, 1 click pad).
                     if (pMain.Block_TreeView.reg.TpDisplay.page0.bButton == true)
                     {
                         PlayList_Button_Smartpad.CopyTo(PlayList, 0);
-                        if (Is_Button_FileOpened == false)
+                        if (Is_Button_FileOpened[0] == false)
                         {
                             cmdMci.Open(PlayList[0].ToString(), this);
 
-                            Is_Button_FileOpened = true;
+                            Is_Button_FileOpened[0] = true;
                         }
                         cmdMci.IsOneFile = true;
                         cmdMci.Play(PlayList[0].ToString(), this);
@@ -325,11 +325,11 @@ namespace Evritra
                     else
                     {
                         PlayList_Button_Clickpad.CopyTo(PlayList, 0);
-                        if (Is_Button_FileOpened == false)
+                        if (Is_Button_FileOpened[1] == false)
                         {
                             cmdMci.Open(PlayList[0].ToString(), this);
 
-                            Is_Button_FileOpened = true;
+                            Is_Button_FileOpened[1] = true;
                         }
                         cmdMci.IsOneFile = true;
                         cmdMci.Play(PlayList[0].ToString(), this);

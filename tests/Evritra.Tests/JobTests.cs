@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using NUnit.Framework;
@@ -53,6 +54,25 @@ namespace Evritra.Tests
         static string Playing()
         {
             return (string)typeof(MciLib).GetField("strPlaying", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(MainForm.cmdMci);
+        }
+
+        [DllImport("libc")]
+        static extern int dup(int fd);
+        [DllImport("libc")]
+        static extern int dup2(int fd, int target);
+
+        // What the stand-ins print on stderr while act runs.
+        static string StandInLines(Action act)
+        {
+            string path = System.IO.Path.GetTempFileName();
+            int saved = dup(2);
+            using (System.IO.FileStream file = System.IO.File.OpenWrite(path))
+            {
+                dup2((int)file.SafeFileHandle.DangerousGetHandle(), 2);
+                try { act(); }
+                finally { dup2(saved, 2); }
+            }
+            return System.IO.File.ReadAllText(path);
         }
 
         static object Value(string name, string key = @"Software\Evritra\SmartPad")
@@ -331,6 +351,9 @@ namespace Evritra.Tests
             form = new MainForm();
             Click(Row("BUTTON"));
             Assert.AreEqual("Button_ClickPad.avi", Playing());
+
+            form.Block_TreeView.reg.TpDisplay.page0.bButton = true;
+            StringAssert.Contains("alias Button_SmartPad.avi", StandInLines(() => Click(Row("BUTTON"))));
         }
 
         [Test]
