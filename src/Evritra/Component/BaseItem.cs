@@ -17,7 +17,7 @@ namespace Evritra.Component
     public class BaseItem : UserControl
     {
         private IContainer components;
-        public ToolTip tipItem = new ToolTip();
+        public ToolTip tipItem;
 
         public Common common = new Common();
         public PictureBox picSetup;
@@ -32,10 +32,11 @@ namespace Evritra.Component
             // even though it is looked up again on every hover.
             LocRM = new ResourceManager(common.mf_ParserLangFile(), typeof(MainForm).Assembly);
 
-            tipItem = new ToolTip();
-            // In milliseconds. 3,000,000 ms is 50 minutes, so a tip stays up while the pointer
-            // rests on the icon.
-            tipItem.AutoPopDelay = 3000000;
+            components = new Container();
+            tipItem = new ToolTip(components);
+            // In milliseconds. 32,767 ms is the longest a native tooltip takes, so a long tip
+            // stays up about half a minute while the pointer rests on the icon.
+            tipItem.AutoPopDelay = 32767;
             tipItem.InitialDelay = 500;
             // Owner drawing routes painting through EventToolTip_Draw, which sets the text flags.
             tipItem.OwnerDraw = true;
@@ -61,6 +62,7 @@ namespace Evritra.Component
             flags1 |= TextFormatFlags.WordBreak;
             flags1 |= TextFormatFlags.NoPadding;
             e.DrawText(flags1);
+            stringFormat1.Dispose();
         }
 
         private void funcSetupEnter(object sender, EventArgs e)

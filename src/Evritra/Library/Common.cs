@@ -37,9 +37,9 @@ namespace Evritra.Library
             // more than one listed code takes the first branch that matches.
             if (CultureName.IndexOf("zh") != -1)
             {
-                // Only "zh-CN" and "zh-CHS" get the simplified file; every other name containing
-                // "zh" gets the "_Taiwan" file.
-                if (CultureName == "zh-CN" || CultureName == "zh-CHS" )
+                // The simplified names ("zh-CN", "zh-SG", "zh-CHS" and "zh-Hans...") get the
+                // simplified file; every other name containing "zh" gets the "_Taiwan" file.
+                if (CultureName == "zh-CN" || CultureName == "zh-SG" || CultureName == "zh-CHS" || CultureName.StartsWith("zh-Hans"))
                 {
                     suffix = "_Simplify";
                 }
