@@ -224,7 +224,7 @@ namespace Evritra
                     // zero.
                     FileIndex = (FileIndex + 1) % FileNumber;
 
-                    cmdMci.Play(PlayList[FileIndex].ToString(), this);
+                    cmdMci.Play(PlayList[FileIndex], this);
                 }
             }
 
@@ -278,7 +278,7 @@ namespace Evritra
             // mode is one-based; ModeIndex is unsigned, so a mode of 0 wraps to uint.MaxValue and
             // indexing with it throws. funcPlayVedio passes 1, the first clip of each list.
             uint ModeIndex = mode - 1;
-            this.panel1.BackgroundImage = null; ;
+            this.panel1.BackgroundImage = null;
             switch (chkName)
             {
                 case "MULTI_FINGER":
@@ -295,7 +295,7 @@ namespace Evritra
                         int Index = 0;
                         while (Index < FileNumber)
                         {
-                            cmdMci.Open(PlayList[Index].ToString(), this);
+                            cmdMci.Open(PlayList[Index], this);
 
                             Index++;
                         }
@@ -304,7 +304,7 @@ namespace Evritra
                     // IsOneFile false marks a list that loops through several clips; the
                     // single-clip branches set it to true.
                     cmdMci.IsOneFile = false;
-                    cmdMci.Play(PlayList[ModeIndex].ToString(), this);
+                    cmdMci.Play(PlayList[ModeIndex], this);
                     break;
                 case "BUTTON":
 
@@ -315,35 +315,35 @@ namespace Evritra
                         PlayList_Button_Smartpad.CopyTo(PlayList, 0);
                         if (Is_Button_FileOpened[0] == false)
                         {
-                            cmdMci.Open(PlayList[0].ToString(), this);
+                            cmdMci.Open(PlayList[0], this);
 
                             Is_Button_FileOpened[0] = true;
                         }
                         cmdMci.IsOneFile = true;
-                        cmdMci.Play(PlayList[0].ToString(), this);
+                        cmdMci.Play(PlayList[0], this);
                     }
                     else
                     {
                         PlayList_Button_Clickpad.CopyTo(PlayList, 0);
                         if (Is_Button_FileOpened[1] == false)
                         {
-                            cmdMci.Open(PlayList[0].ToString(), this);
+                            cmdMci.Open(PlayList[0], this);
 
                             Is_Button_FileOpened[1] = true;
                         }
                         cmdMci.IsOneFile = true;
-                        cmdMci.Play(PlayList[0].ToString(), this);
+                        cmdMci.Play(PlayList[0], this);
                     }
                     break;
                 case "TAPPING":
                     PlayList_Tap_1F.CopyTo(PlayList, 0);
                     if (Is_Tap_1F_FileOpened == false)
                     {
-                        cmdMci.Open(PlayList[0].ToString(), this);
+                        cmdMci.Open(PlayList[0], this);
                         Is_Tap_1F_FileOpened = true;
                     }
                     cmdMci.IsOneFile = true;
-                    cmdMci.Play(PlayList[0].ToString(), this);
+                    cmdMci.Play(PlayList[0], this);
                     break;
                 case "DND":
                     PlayList_DnD.CopyTo(PlayList, 0);
@@ -351,61 +351,61 @@ namespace Evritra
                     // and 1 to 2 for the two-finger tap list.
                     if (Is_DnD_FileOpened[ModeIndex] == false)
                     {
-                        cmdMci.Open(PlayList[mode-1].ToString(), this);
+                        cmdMci.Open(PlayList[ModeIndex], this);
                         Is_DnD_FileOpened[ModeIndex] = true;
                     }
                     cmdMci.IsOneFile = true;
-                    cmdMci.Play(PlayList[ModeIndex].ToString(), this);
+                    cmdMci.Play(PlayList[ModeIndex], this);
                     break;
                 case "EDGE_SCROLL":
                     PlayList_Scroll_1F.CopyTo(PlayList, 0);
                     if (Is_Scroll_1F_FileOpened[ModeIndex] == false)
                     {
-                        cmdMci.Open(PlayList[ModeIndex].ToString(), this);
+                        cmdMci.Open(PlayList[ModeIndex], this);
                         Is_Scroll_1F_FileOpened[ModeIndex] = true;
                     }
                     cmdMci.IsOneFile = true;
-                    cmdMci.Play(PlayList[ModeIndex].ToString(), this);
+                    cmdMci.Play(PlayList[ModeIndex], this);
                     break;
                 case "functionItem_Tapping_2F":
                     PlayList_Tap_2F.CopyTo(PlayList, 0);
                     if (Is_Tap_2F_FileOpened[ModeIndex] == false)
                     {
-                        cmdMci.Open(PlayList[ModeIndex].ToString(), this);
+                        cmdMci.Open(PlayList[ModeIndex], this);
                         Is_Tap_2F_FileOpened[ModeIndex] = true;
                     }
                     cmdMci.IsOneFile = true;
-                    cmdMci.Play(PlayList[ModeIndex].ToString(), this);
+                    cmdMci.Play(PlayList[ModeIndex], this);
                     break;
                 case "TWO_FINGER_SCROLLING":
                     PlayList_Scroll_2F.CopyTo(PlayList, 0);
                     if (Is_Scroll_2F_FileOpened[ModeIndex] == false)
                     {
-                        cmdMci.Open(PlayList[ModeIndex].ToString(), this);
+                        cmdMci.Open(PlayList[ModeIndex], this);
                         Is_Scroll_2F_FileOpened[ModeIndex] = true;
                     }
                     cmdMci.IsOneFile = true;
-                    cmdMci.Play(PlayList[ModeIndex].ToString(), this);
+                    cmdMci.Play(PlayList[ModeIndex], this);
                     break;
                 case "ZOOM":
                     PlayList_Zoom.CopyTo(PlayList, 0);
                     if (Is_Zoom_FileOpened == false)
                     {
-                        cmdMci.Open(PlayList[0].ToString(), this);
+                        cmdMci.Open(PlayList[0], this);
                         Is_Zoom_FileOpened = true;
                     }
                     cmdMci.IsOneFile = true;
-                    cmdMci.Play(PlayList[0].ToString(), this);
+                    cmdMci.Play(PlayList[0], this);
                     break;
                 case "INERTIAL":
                     PlayList_Inertial.CopyTo(PlayList, 0);
                     if (Is_Inertial_FileOpened == false)
                     {
-                        cmdMci.Open(PlayList[0].ToString(), this);
+                        cmdMci.Open(PlayList[0], this);
                         Is_Inertial_FileOpened = true;
                     }
                     cmdMci.IsOneFile = true;
-                    cmdMci.Play(PlayList[0].ToString(), this);
+                    cmdMci.Play(PlayList[0], this);
                     break;
                 // This branch plays the same inertia clip as "INERTIAL" and shares its opened
                 // flag.
@@ -413,31 +413,31 @@ namespace Evritra
                     PlayList_Inertial.CopyTo(PlayList, 0);
                     if (Is_Inertial_FileOpened == false)
                     {
-                        cmdMci.Open(PlayList[0].ToString(), this);
+                        cmdMci.Open(PlayList[0], this);
                         Is_Inertial_FileOpened = true;
                     }
                     cmdMci.IsOneFile = true;
-                    cmdMci.Play(PlayList[0].ToString(), this);
+                    cmdMci.Play(PlayList[0], this);
                     break;
                 case "ROTATION":
                     PlayList_Rotation.CopyTo(PlayList, 0);
                     if (Is_Rotation_FileOpened == false)
                     {
-                        cmdMci.Open(PlayList[0].ToString(), this);
+                        cmdMci.Open(PlayList[0], this);
                         Is_Rotation_FileOpened = true;
                     }
                     cmdMci.IsOneFile = true;
-                    cmdMci.Play(PlayList[0].ToString(), this);
+                    cmdMci.Play(PlayList[0], this);
                     break;
                 case "THREE_FINGER_PRESS":
                     PlayList_Press_3F.CopyTo(PlayList, 0);
                     if (Is_Press_3F_FileOpened == false)
                     {
-                        cmdMci.Open(PlayList[0].ToString(), this);
+                        cmdMci.Open(PlayList[0], this);
                         Is_Press_3F_FileOpened = true;
                     }
                     cmdMci.IsOneFile = true;
-                    cmdMci.Play(PlayList[0].ToString(), this);
+                    cmdMci.Play(PlayList[0], this);
                     break;
                 case "THREE_FINGER_SWIPE":
                     FileNumber = PlayList_Swipe_3F.Length;
@@ -448,14 +448,14 @@ namespace Evritra
                         int Index = 0;
                         while (Index < FileNumber)
                         {
-                            cmdMci.Open(PlayList[Index].ToString(), this);
+                            cmdMci.Open(PlayList[Index], this);
 
                             Index++;
                         }
                         Is_Swipe_3F_FileOpened = true;
                     }
                     cmdMci.IsOneFile = false;
-                    cmdMci.Play(PlayList[FileIndex].ToString(), this);
+                    cmdMci.Play(PlayList[FileIndex], this);
                     break;
                 case "FOUR_FINGER_SWIPE":
                     FileNumber = PlayList_Swipe_4F.Length;
@@ -466,14 +466,14 @@ namespace Evritra
                         int Index = 0;
                         while (Index < FileNumber)
                         {
-                            cmdMci.Open(PlayList[Index].ToString(), this);
+                            cmdMci.Open(PlayList[Index], this);
 
                             Index++;
                         }
                         Is_Swipe_4F_FileOpened = true;
                     }
                     cmdMci.IsOneFile = false;
-                    cmdMci.Play(PlayList[FileIndex].ToString(), this);
+                    cmdMci.Play(PlayList[FileIndex], this);
                     break;
                 // Any other name is passed straight to the player, and the static picture is shown
                 // behind it again.
