@@ -53,16 +53,13 @@ namespace Evritra.Component
         /// </summary>
         private void EventToolTip_Draw(object sender, DrawToolTipEventArgs e)
         {
-            StringFormat stringFormat1 = new StringFormat();
-            Font font1 = base.Font;
             e.DrawBackground();
-            TextFormatFlags flags1 = TextFormatFlags.Default;
-            flags1 |= TextFormatFlags.Internal;
-            flags1 |= TextFormatFlags.Left;
-            flags1 |= TextFormatFlags.WordBreak;
-            flags1 |= TextFormatFlags.NoPadding;
-            e.DrawText(flags1);
-            stringFormat1.Dispose();
+            TextFormatFlags flags = TextFormatFlags.Default;
+            flags |= TextFormatFlags.Internal;
+            flags |= TextFormatFlags.Left;
+            flags |= TextFormatFlags.WordBreak;
+            flags |= TextFormatFlags.NoPadding;
+            e.DrawText(flags);
         }
 
         private void funcSetupEnter(object sender, EventArgs e)
