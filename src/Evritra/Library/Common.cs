@@ -16,13 +16,9 @@ namespace Evritra.Library
        /// <returns></returns>
         public string mf_GetFileNameOnly(string strFilePath) 
         {
-            string results="";
-
             //取得最後面的檔名
-            int spaceIndex = strFilePath.LastIndexOf("\\")+1;
-            results = strFilePath.Substring(spaceIndex, strFilePath.Length - spaceIndex);
-
-            return results;
+            int nameIndex = strFilePath.LastIndexOf("\\")+1;
+            return strFilePath.Substring(nameIndex, strFilePath.Length - nameIndex);
         }
 
         public string mf_ParserLangFile()
@@ -180,9 +176,7 @@ namespace Evritra.Library
         {
             // This reads the UI culture of the current thread, not the formatting culture, so the
             // chosen language follows the display language.
-            string strCultureName = CultureInfo.CurrentUICulture.Name;
-
-            return strCultureName;
+            return CultureInfo.CurrentUICulture.Name;
         }
 
     }
